@@ -168,7 +168,7 @@ public class LEGOSDKTest : MonoBehaviour {
 		
 		var combinedBytes = new byte[dataBytes.Length+additionalBytes.Length];
 		dataBytes.CopyTo(combinedBytes, 0);
-		additionalBytes.CopyTo(combinedBytes, dataBytes.Length - 1 );
+		additionalBytes.CopyTo(combinedBytes, dataBytes.Length );
 
 		var hashedData = new System.Security.Cryptography.SHA512Managed().ComputeHash(combinedBytes);
 		var dataHash = System.Convert.ToBase64String(hashedData);

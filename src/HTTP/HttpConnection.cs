@@ -27,8 +27,8 @@ namespace HTTP
         {
             stream.Dispose();
 
-            client.Close();
             client.Client.Close();
+            client.Close();
         }
         
     }
