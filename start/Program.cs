@@ -69,7 +69,12 @@ public static class Program
 	/// </summary>
 	public static GameObject Find(string path)
 	{
-		return Host._objects.FirstOrDefault(go => PathOf(go) == path || PathOf(go).EndsWith("/" + path));
+		return Host._objects.FirstOrDefault(go => Matches(go, path));
+	}
+
+	private static bool Matches(GameObject go, string path)
+	{
+		return PathOf(go) == path || PathOf(go).EndsWith("/" + path);
 	}
 
 	private static string PathOf(GameObject go)
@@ -82,7 +87,7 @@ public static class Program
 	/// </summary>
 	private static void Press(string path)
 	{
-		UIButton button = UnityEngine.Object.FindObjectsOfType<UIButton>().FirstOrDefault(b => PathOf(b.gameObject) == path || PathOf(b.gameObject).EndsWith("/" + path));
+		UIButton button = UnityEngine.Object.FindObjectsOfType<UIButton>().FirstOrDefault(b => Matches(b.gameObject, path));
 		if (button == null) { Console.WriteLine("No button " + path); }
 		else if (!button.isEnabled) { Console.WriteLine("Button " + path + " is disabled"); }
 		else { button.gameObject.SendMessage("OnClick"); }

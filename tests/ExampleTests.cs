@@ -48,11 +48,11 @@ public class ExampleTests
 	}
 
 	[Fact]
-	public void HttpExampleGetsOverLoopbackAndRefusesAReplyThatIsNotHttp()
+	public async Task HttpExampleGetsOverLoopbackAndRefusesAReplyThatIsNotHttp()
 	{
 		Task<string> request;
 		Assert.Equal("HTTP/1.1 200 OK\r\n\r\nhi", Serve("HTTP/1.1 200 OK\r\n\r\nhi", out request));
-		Assert.Equal("GET /x HTTP/1.1\r\nHost: 127.0.0.1\r\nConnection: close\r\n\r\n", request.Result);
+		Assert.Equal("GET /x HTTP/1.1\r\nHost: 127.0.0.1\r\nConnection: close\r\n\r\n", await request);
 		Assert.Throws<HTTPException>(() => Serve("SSH-2.0\r\n", out request));
 	}
 

@@ -48,6 +48,7 @@ namespace UnityEngine
 			_keysPressed = new HashSet<KeyCode>();
 			_clicked = _click;
 			_click = null;
+			IEnumerator[] waiting = _coroutines.ToArray();
 			foreach (Behaviour b in Running(false))
 			{
 				b._started = true;
@@ -55,7 +56,7 @@ namespace UnityEngine
 				if (coroutine != null) { _coroutines.Add(coroutine); Step(coroutine); }
 			}
 			foreach (Behaviour b in Running(true)) { Send(b, "Update"); }
-			foreach (IEnumerator coroutine in _coroutines.ToArray()) { Step(coroutine); }
+			foreach (IEnumerator coroutine in waiting) { Step(coroutine); }
 			_drawn = new List<string>();
 			GUI.BeginFrame();
 			foreach (Behaviour b in Running(true)) { Send(b, "OnGUI"); }
