@@ -78,7 +78,7 @@ public class LEGOSDKTest : MonoBehaviour {
 		
 		GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (wRatio, hRatio, 1.0f));
 		
-		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), background);
+		GUI.DrawTexture(new Rect(0,0,1024,768), background);
 		
 		GUI.Label(new Rect(5, 10, 200, 50), "Config Endpoint");
 		endpointConfiguratorPath = GUI.TextArea(new Rect(145, 10, 400, 25), endpointConfiguratorPath, 10000, boxStyle);
@@ -152,7 +152,7 @@ public class LEGOSDKTest : MonoBehaviour {
 		}
 		
 		// Clear Log
-		if (GUI.Button(new Rect(Screen.width / 2 - 75, Screen.height - 50, 150, 50), "Clear Log")) {
+		if (GUI.Button(new Rect(1024 / 2 - 75, 768 - 50, 150, 50), "Clear Log")) {
 			debugger.ClearLog();
 		}
 		

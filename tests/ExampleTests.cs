@@ -115,12 +115,14 @@ public class ExampleTests
 	}
 
 	[Fact]
-	public void OnScreenLogShowsMessagesUntilClearLog()
+	public void OnScreenLogShowsMessagesUntilClearLogOnALargerScreen()
 	{
+		UnityEngine.Screen.SetResolution(2048, 1536, false);
 		Scene.Start(Program.BuildLego);
 		UnityEngine.Debug.Log("hello log");
 		Host.Frame();
 		Assert.Contains(Host.Controls, c => c.StartsWith("Label") && c.Contains("hello log"));
+		Assert.Contains("Texture background " + new Rect(0, 0, 2048, 1536), Host.Controls);
 		Scene.Do("click Clear Log");
 		Assert.DoesNotContain(Host.Controls, c => c.Contains("hello log"));
 	}

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's immediate-mode GUI, input, application, console and PlayerPrefs:
 // only the members that the scripts call. Controls are recorded as text for the host to print;
-// clicks, typing and keys come from the host (see Host). PlayerPrefs stands in for the device's
-// storage with PlayerPrefs.txt in the working directory.
+// clicks, typing and keys come from the host (see Host), and a click reaches only a button drawn
+// on the screen. PlayerPrefs stands in for the device's storage with PlayerPrefs.txt in the
+// working directory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +18,13 @@ namespace UnityEngine
 
 		internal static void BeginFrame() { _label = null; }
 
-		public static void DrawTexture(Rect position, Texture image) { Host._drawn.Add("Texture " + (image == null ? "none" : image.name)); }
+		/// <summary>Where a rect in GUI coordinates is drawn on the screen, through the matrix.</summary>
+		private static Rect OnScreen(Rect position)
+		{
+			return new Rect(matrix.translation.x + position.x * matrix.scale.x, matrix.translation.y + position.y * matrix.scale.y, position.width * matrix.scale.x, position.height * matrix.scale.y);
+		}
+
+		public static void DrawTexture(Rect position, Texture image) { Host._drawn.Add("Texture " + (image == null ? "none" : image.name) + " " + OnScreen(position)); }
 
 		public static void Label(Rect position, string text)
 		{
@@ -42,10 +49,13 @@ namespace UnityEngine
 			return text;
 		}
 
+		/// <summary>A click reaches a button only where some of it is drawn on the screen.</summary>
 		public static bool Button(Rect position, string text)
 		{
-			Host._drawn.Add("Button " + text);
-			return text == Host._clicked;
+			Rect drawn = OnScreen(position);
+			bool shown = drawn.x < Screen.width && drawn.y < Screen.height && drawn.x + drawn.width > 0 && drawn.y + drawn.height > 0;
+			Host._drawn.Add("Button " + text + (shown ? "" : " (off screen)"));
+			return shown && text == Host._clicked;
 		}
 	}
 

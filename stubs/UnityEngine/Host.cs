@@ -59,7 +59,11 @@ namespace UnityEngine
 			foreach (IEnumerator coroutine in waiting) { Step(coroutine); }
 			_drawn = new List<string>();
 			GUI.BeginFrame();
-			foreach (Behaviour b in Running(true)) { Send(b, "OnGUI"); }
+			foreach (Behaviour b in Running(true))
+			{
+				GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one);
+				Send(b, "OnGUI");
+			}
 			Controls = _drawn;
 		}
 
