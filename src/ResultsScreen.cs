@@ -48,7 +48,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 	
 
 	private bool _achiPanelFlag;
-	private bool _ulockPanelFlag;
+	private bool _unlockPanelFlag;
 	private bool _studTween;
 	private bool _resultsDone;
 	private bool _achiDone;
@@ -85,7 +85,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 	{
 		// Wait for the tween to finish before proceeding.
 		if(_studTween) { return; }
-		if(_ulockPanelFlag) { return; }
+		if(_unlockPanelFlag) { return; }
 
 
 		// Recomputes _tempStuds from the timer every frame; if _studsAwarded is 0, _scDelta
@@ -284,7 +284,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 				_unlockList.Add(achi);
 				// Pauses Update until the unlock panel's reverse tween finishes in
 				// onUnlockTweenDone.
-				_ulockPanelFlag = true;
+				_unlockPanelFlag = true;
 				SetLocalText(_unlockLabel, achi.GetMetaString("NODEID"));
 				SetItemImage(_unlockSprite, PoolPickUp.GetTypeFromString(achi.GetMetaString("PICKUP")));
 				_unlockPanelTween.ResetToBeginning();
@@ -321,7 +321,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 			_unlockPanelTween.PlayForward();
 			_unlockPanelTween.ResetToBeginning();
 			_unlockPanel.SetActive(false);
-			_ulockPanelFlag = false;
+			_unlockPanelFlag = false;
 		}
 		else
 		{
@@ -434,7 +434,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 
 		//Reset
 		_achiPanelFlag = false;
-		_ulockPanelFlag = false;
+		_unlockPanelFlag = false;
 		_resultsDone = false;
 		_scDelta = 0.0f;
 		_achiIndex = 0;
@@ -502,11 +502,11 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 		// Handles over Flow of Score
 		int check = (int.MaxValue - (int)_tempStuds);	
 		// Clamps to int.MaxValue when base plus partial would go past the int range.
-		bool flag =  (check < _baseStuds);
+		bool overflow =  (check < _baseStuds);
 		
 		// Get & Update Current Stat
 		int stud = (int)(_baseStuds + _tempStuds);
-		if(flag){ stud = int.MaxValue; }
+		if(overflow){ stud = int.MaxValue; }
 
 		
 		
@@ -636,8 +636,8 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 		
 			if(AchievementSystem.Instance.achievements[index].completed == false)
 			{
-				string valueAName = AchievementSystem.Instance.achievements[index].rulePairs[0].valBName;
-				int catNext = AchievementSystem.Instance.stats.GetStatInteger(valueAName);
+				string valueBName = AchievementSystem.Instance.achievements[index].rulePairs[0].valBName;
+				int catNext = AchievementSystem.Instance.stats.GetStatInteger(valueBName);
 				return (catNext);
 			}
 		}
@@ -649,7 +649,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 	/// </summary>
 	private int lastUnlockStudValue()
 	{
-		int catLast = 0;
+		int completedCount = 0;
 		int catLastI = 0;
 		
 		for (int i = 0; i < _unlockCount; i++) 
@@ -657,13 +657,13 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 			int index =_unlockCatIndices[i];
 			if(AchievementSystem.Instance.achievements[index].completed)
 			{
-				catLast++;
+				completedCount++;
 				catLastI = index;
 			}
 		}
 		
 		//Base Lvl - First
-		if(catLast == 0) { return(0); }
+		if(completedCount == 0) { return(0); }
 		
 		string valueBName = AchievementSystem.Instance.achievements[catLastI].rulePairs[0].valBName;
 		int studs = AchievementSystem.Instance.stats.GetStatInteger(valueBName);
@@ -720,13 +720,13 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 		int totalStuds = AchievementSystem.Instance.stats.GetStatInteger ("totalStuds");
 
 		// Save Scores.
-		UserData currentuseData = new UserData();
-		currentuseData._name = DatabaseFacade.Instance._userData._name;
+		UserData currentUserData = new UserData();
+		currentUserData._name = DatabaseFacade.Instance._userData._name;
 
-		currentuseData.addData("leaderboardName","Total");
-		currentuseData.addData("score", ""+totalStuds);
+		currentUserData.addData("leaderboardName","Total");
+		currentUserData.addData("score", ""+totalStuds);
 
-		DatabaseFacade.Instance.saveUserToAllActiveDatabases(currentuseData, null, null);
+		DatabaseFacade.Instance.saveUserToAllActiveDatabases(currentUserData, null, null);
 
 		int highScore = 0;
 
