@@ -8,7 +8,7 @@ public class ControllingCameraAspectScript : MonoBehaviour
 	void Start() 
 	{
 		float targetaspect = 16.0f / 9.0f;
-		float windowaspect = (float)Screen.width / (float)Screen.height;
+		float windowaspect = (float)Screen.width / Screen.height;
 		// Window width relative to 16:9. At 4:3 this gives 0.75: 75% height with 12.5% bars top
 		// and bottom.
 		float scaleheight = windowaspect / targetaspect;

@@ -107,10 +107,9 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 				// Do Final Delta Count calculation.
 				calculateScores();
 				updateStudsProgress();
-				int finalVal = AchievementSystem.Instance.stats.GetStatInteger("totalStuds");
 				// Rebases on the stat just written, so the next entry counts up from the new total
 				// and the finished entry is not added twice.
-				_baseStuds = finalVal;
+				_baseStuds = AchievementSystem.Instance.stats.GetStatInteger("totalStuds");
 
 	
 				// Move to next Score.
@@ -182,8 +181,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 						// Do Final Delta Count calculation.
 						calculateScores();
 						updateStudsProgress();
-						int finalVal = AchievementSystem.Instance.stats.GetStatInteger("totalStuds");
-						_baseStuds = finalVal;
+						_baseStuds = AchievementSystem.Instance.stats.GetStatInteger("totalStuds");
 
 						_scTimer = 0.0f;
 						_tempStuds= 0.0f;
@@ -270,8 +268,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 		}
 		else
 		{
-			GameDefines.EPickupType type = GameDefines.EPickupType.NUM_PICKUPS;			
-			type = PoolPickUp.GetTypeFromString(achi.GetMetaString("PICKUP"));
+			GameDefines.EPickupType type = PoolPickUp.GetTypeFromString(achi.GetMetaString("PICKUP"));
 			// Unlocks for a pickup that is not valid in this game or needs a later release are
 			// skipped and show no panel.
 			if (!ActorPickUp.ValidGame(type) || GameDefines.GlobalDefines._pReleaseId < ActorPickUp.RequiredRelease(type))
@@ -428,7 +425,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 
 
 		//Init the values.
-		_studsAwarded = (double)_scores[0];
+		_studsAwarded = _scores[0];
 		_scTimer = 0.0f;
 		_tempStuds= 0.0f;
 
@@ -452,8 +449,7 @@ public class ResultsScreen : ProjectScreenBase , AchievementSystem.IAchievementL
 		_unlockCatIndices = AchievementSystem.Instance.GetAchievementIndexesInCategory("Unlocks");
 		_unlockCount = _unlockCatIndices.Length;
 
-		int finalVal = AchievementSystem.Instance.stats.GetStatInteger("totalStuds");
-		_baseStuds = finalVal;
+		_baseStuds = AchievementSystem.Instance.stats.GetStatInteger("totalStuds");
 
 		updateStudsProgress();
 

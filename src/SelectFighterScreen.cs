@@ -168,8 +168,6 @@ public class SelectFighterScreen : ProjectScreenBase
 	/// IsFighterInTeam
 	public bool IsFighterInTeam(GameDefines.EFighters fighter)
 	{
-		GameDefines.FighterDetails df = GameDefines.GlobalDefines._fighters[(int)fighter];
-
 		// check against already chosen team members
 		for (int i = 0; i < _teamFighters.Length; i++)
 		{

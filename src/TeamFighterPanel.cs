@@ -105,7 +105,6 @@ public class TeamFighterPanel : MonoBehaviour
 			{
 				// Keeps the click audible while the listener is paused.
 				aso.ignoreListenerPause = true; // So if game paused results whilstr true still play
-				aso = null;
 			}
 		}
 	}
